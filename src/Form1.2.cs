@@ -367,6 +367,7 @@ namespace ZalleDor
 
         private void txtEntryGrid_TextChanged(object sender, EventArgs e)
         {
+            CheckForNewLabelDisplay();
             try
             {
                 lblFormPoints.Text = "Points: ";
@@ -380,11 +381,7 @@ namespace ZalleDor
                     double MyLatitude = GridFunctions.ConvertGridToLatitude(Variables.userGrid + @"ll");
                     double MyLongitude = GridFunctions.ConvertGridToLongitude(Variables.userGrid + @"ll");
 
-                    // Bearing runs from the contact to this station's stored
-                    // Variables.userLatitude and Variables.userLongitude, while the distance on
-                    // the next line uses the position derived from Variables.userGrid, so the two
-                    // labels can disagree if those settings differ.
-                    lblFormBearing.Text = "Bearing: " + MainWorker.CalculateBearing(TheirLatitude, TheirLongitude, Variables.userLatitude, Variables.userLongitude).ToString(@"N0");
+                    lblFormBearing.Text = "Bearing: " + MainWorker.CalculateBearing(MyLatitude, MyLongitude, TheirLatitude, TheirLongitude).ToString(@"N0");
                     // CalculateDistance returns miles here; multiplying by 1.609344 converts to
                     // kilometres despite the variable name.
                     double MilesFromLatLong = MainWorker.CalculateDistance(TheirLatitude, TheirLongitude, MyLatitude, MyLongitude) * 1.609344;

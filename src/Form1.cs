@@ -430,9 +430,7 @@ namespace ZalleDor
                 //if any QSOs are logged, display the date and time of the last one
                 if (QSOList.QSOlist.Count > 0)
                 {
-                    // The date and time are appended to the dialogue text, not put in place of it,
-                    // and only when at least one contact has been logged.
-                    lblDialogue.Text += "Last QSO Logged:\r\n" + QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldDateStr + "\r\n" + QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldTimeOnStr;
+                    lblDialogue.Text = "Last QSO Logged:\r\n" + QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldDateStr + "\r\n" + QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldTimeOnStr;
                 }
             }
             else
@@ -526,17 +524,14 @@ namespace ZalleDor
         }
         /// <summary>
         /// Adds the multiplier from one newly logged contact to the list of the current band, not
-        /// to the band stored on the contact. It runs only when the grid has more than three
-        /// characters and the country is not empty. This holds in country mode too, so a contact
-        /// with a country but no full grid adds nothing. A band outside the seven listed is
+        /// to the band stored on the contact. As in the rebuild, country mode needs a country and
+        /// grid mode a grid of more than three characters. A band outside the seven listed is
         /// ignored.
         /// </summary>
         private void UpdateMultiplierListsSingle(VariablesQSORecord qso)
         {
-            // Length is read on fldCountryWorked without a null check, unlike fldGridR, so this
-            // test needs a non-null country.
-            if (qso.fldGridR != null && qso.fldGridR.Length > 3 && qso.fldCountryWorked.Length > 0)
-            {//if there is a grid square entered, then this is a valid multiplier
+            if (btnCountriesGrids.Text == "Countries Displayed" ? qso.fldCountryWorked.Length > 0 : (qso.fldGridR != null && qso.fldGridR.Length > 3))
+            {//the entry the display mode needs is there, so this is a valid multiplier
                 if (Variables.currentBand == "160")
                 {                                  
                     if (btnCountriesGrids.Text == "Countries Displayed")

@@ -1,0 +1,26 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace ZalleDor
+{
+    public static class MiscellaneousFunctions
+    {
+        public static readonly string[] CompassPoints = { "N", "NNE", "NE", "ENE", "E", "ESE", "SE", "SSE", "S", "SSW", "SW", "WSW", "W", "WNW", "NW", "NNW" };
+
+        public static string ConvertBearingToLetters(double degrees)
+        {
+            degrees = (degrees % 360 + 360) % 360;
+            return CompassPoints[(int)Math.Floor(degrees / 22.5 + 0.5) % 16];
+        }
+
+        public static void DisplayHelpAbout()
+        {
+            MessageBox.Show(Form1.ProgramName + "\r\n\r\nVersion " + Assembly.GetExecutingAssembly().GetName().Version.ToString() + "\r\n\r\nBy John Doe, FENVIDEX\r\nTelvalin Inc.", "About", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public static void PlotLocationOnWorldMap(double latitude, double longitude, string label, bool replace, int lifetimeMs, bool center, bool zoom, bool popup, string icon, string frequency, string band, string mode)
+        {
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Windows.Forms;
+
+namespace ZalleDor
+{
+    public static class NetworkLogging { public static bool TCPNetworkLogging = false; public static bool TCPNetworkClient = false; }
+    public class NetworkBandAndChat { public static string thisClientName = Environment.MachineName; public void SendFromClientToServer(string t) { } public void SendFromServerToClients(string t) { } }
+    public static class N3FJPAPIClient { public static void AddDirect(string x) { } }
+    public static class CW { [NonSerialized] public static bool RepeatOn = false; public static double RepeatDelay = 2.5; }
+    public static class Winkey { public static int WKStatus = 0; }
+    public static class SuperCheckPartial { public static bool SCPEnabled, showResultsOnSeperateForm; [NonSerialized] public static bool currentlyShowingForm; }
+    public static class DarkMode { public static bool VerifyResetMessage(Label l) { return false; } public static void ResetLightThemeColors() { } public static void ResetDarkThemeColors() { } }
+    public static class FormResize
+    {
+        public static void UserManualResizeBegin(Form f) { }
+        public static void UserManualResizeEnd(Form f, bool a, bool b, bool c, bool d) { }
+        public static void FormMaximizeButtonEvent(Form f, MouseButtons m, bool a, bool b, bool c) { }
+        public static void FormDoubleClickEvent(Form f, bool a) { }
+        public static void PositionControlOnControlVerticalOffset(Control c, Control a, int o, bool b) { }
+        public static void ScaleDownFontToContrlSize(MenuStrip m) { }
+    }
+    public class frmVoiceNavigation : Form { }
+    public class frmStatistics : Form { }
+    public class frmFrequencyPrivileges : Form { }
+    public class frmCountryList : Form { }
+    public class frmGraph : Form { }
+    public class frmSplash : Form { }
+    public class frmWebContestUploaderOther : Form { }
+    public class frmSuperCPSettings : Form { }
+    public class frmSCP : Form { public frmSCP(TextBox t) { } }
+    public class frmN3FJPTCP : Form { }
+    public class frmDXSpottingGraph2 : Form { }
+    public class frmHistoryFile : Form { }
+    public class frmBandMap : Form { public frmBandMap(TextBox a, TextBox b, TextBox c, TextBox d, TextBox e, TextBox f, TextBox g, TextBox h, TextBox i, TextBox j) { } }
+    public class SolarTerminatorForm : Form { public SolarTerminatorForm(Form o) { } }
+    public class Juliet : Form { public Juliet(Form o) { } }
+    public class ThirdPartyAcknowledgementsForm : Form { public ThirdPartyAcknowledgementsForm(Form o) { } }
+    public static partial class MainWorkerPending { }
+    public partial class Form1
+    {
+        private void lvDXSpot_Click(object sender, EventArgs e) { }
+        private void ShowSeparateDXForm() { }
+        private void AssignColors(bool save) { }
+        private void ColorSectionsWorkedOnLoad() { }
+    }
+}
