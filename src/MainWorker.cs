@@ -120,7 +120,15 @@ namespace ZalleDor
             return degrees * Math.PI / 180;
         }
 
-        public static void DisplayShortcutListForm(Form owner) { }
+        public static void DisplayShortcutListForm(Form owner)
+        {
+            new ReadOnlyTextForm("Shortcut List",
+                "Enter   Log the contact\n" +
+                "Esc     Clear the entry (and stop a CW repeat)\n" +
+                "Space   Move to the next entry box (typed as usual in Comments)\n" +
+                "Tab     Move to the next entry box\n" +
+                "F1      Send the CQ message on the keyer and repeat it\n").Show(owner);
+        }
         public static void SpotLast(Label l) { }
         public static void ToggleSpotStationsOnEntry(Form f, Label l, ToolStripMenuItem m) { }
         public static void ToggleJumpToNextDXSpotOnEntry(Form f, Label l, ToolStripMenuItem m) { }

@@ -20,10 +20,6 @@ namespace ZalleDor
         public static void ScaleDownFontToContrlSize(MenuStrip m) { }
     }
     public class frmVoiceNavigation : Form { }
-    public class frmStatistics : Form { }
-    public class frmFrequencyPrivileges : Form { }
-    public class frmCountryList : Form { }
-    public class frmGraph : Form { }
     public class frmSplash : Form { }
     public class frmWebContestUploaderOther : Form { }
     public class frmSuperCPSettings : Form { }
@@ -34,7 +30,6 @@ namespace ZalleDor
     public class frmBandMap : Form { public frmBandMap(TextBox a, TextBox b, TextBox c, TextBox d, TextBox e, TextBox f, TextBox g, TextBox h, TextBox i, TextBox j) { } }
     public class SolarTerminatorForm : Form { public SolarTerminatorForm(Form o) { } }
     public class Juliet : Form { public Juliet(Form o) { } }
-    public class ThirdPartyAcknowledgementsForm : Form { public ThirdPartyAcknowledgementsForm(Form o) { } }
     public static partial class MainWorkerPending { }
     public partial class Form1
     {
