@@ -220,6 +220,7 @@ namespace ZalleDor
             TextBox box = Add(new TextBox { Name = "txtEntry" + name, Tag = caption, Location = new Point(place.X, place.Y + 14), Size = new Size(86, 20), TabIndex = entryCount++ });
             box.KeyPress += keyPress;
             box.Leave += TextEntryGenericLeaveEvent;
+            box.Enter += (sender, e) => frmVoiceNavigation.Say(caption);
             return box;
         }
 

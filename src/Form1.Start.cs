@@ -186,6 +186,7 @@ namespace ZalleDor
             listView1.Items.Insert(0, new ListViewItem(new[] { qso.fldCall, qso.fldBand, qso.fldMode, qso.fldDateStr, qso.fldTimeOnStr, qso.fldGridR, qso.fldCountryWorked, qso.fldPoints }));
             UpdateTimeLabels();
             TellTCPClientsAboutFileChange();
+            frmVoiceNavigation.Say("Logged " + qso.fldCall);
             EscReset();
             lblDialogue.Text = "Logged " + qso.fldCall + " on " + qso.fldBand + " m " + qso.fldMode + " at " + qso.fldTimeOnStr + ".";
         }

@@ -451,9 +451,8 @@ namespace ZalleDor
             MiscellaneousFunctions.DisplayHelpAbout();
         }
 
-        private void veiwOnlineHelpToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            if (MessageBox.Show("If you are just getting started with FENVIDEX's ARRL International Digital Contest Log and you need additional help, you'll find the online help resources useful, but please don’t begin there!\r\n\r\n" +
+        // The help topics; the Juliet chatbot's stand-in answers from them too.
+        public const string OnlineHelpText = "If you are just getting started with FENVIDEX's ARRL International Digital Contest Log and you need additional help, you'll find the online help resources useful, but please don’t begin there!\r\n\r\n" +
                 "First, please enter some test contacts, try some of the settings and see what happens.\r\n\r\n" +
                 "After using FENVIDEX's ARRL International Digital Contest Log for just a few minutes, I hope that you will find the basic features very easy and intuitive.\r\n\r\n" +
                 "The best way to learn is by experience.  Once you get the feel of the software, you'll likely find that you won't need any additional help at all!\r\n\r\n" +
@@ -461,7 +460,11 @@ namespace ZalleDor
                 "To clear all the fields at once, press Esc.\r\n\r\n"+
                 "After the contest, to submit your entry, just click File > Write Cabrillo (Contest Submittal) from the menu options, complete the form that appears and e-mail the file that is created.\r\n\r\n"+
                 "After experimenting, to clear your test data and start a new contest, click File > New.\r\n\r\n" +
-                "If you would like to proceed to the online help page now for lots more details, please click Yes.", "Proceed To Online Help?  Much of what you need to know is right here!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                "If you would like to proceed to the online help page now for lots more details, please click Yes.";
+
+        private void veiwOnlineHelpToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show(OnlineHelpText, "Proceed To Online Help?  Much of what you need to know is right here!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 Process.Start("http://www.fenvidex.example/help");
             }

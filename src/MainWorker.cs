@@ -77,6 +77,11 @@ namespace ZalleDor
             {
                 small += "   Watch list: " + WatchList.SearchWatchList(call);
             }
+            string history = frmHistoryFile.HistoryLine(call);
+            if (history.Length > 0)
+            {
+                small += "   History: " + history;
+            }
             FormFunctions.SetTextToControl(form, lblSmallDialogue, small, 0, true);
         }
 

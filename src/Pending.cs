@@ -19,17 +19,12 @@ namespace ZalleDor
         public static void PositionControlOnControlVerticalOffset(Control c, Control a, int o, bool b) { }
         public static void ScaleDownFontToContrlSize(MenuStrip m) { }
     }
-    public class frmVoiceNavigation : Form { }
-    public class frmSplash : Form { }
     public class frmWebContestUploaderOther : Form { }
     public class frmSuperCPSettings : Form { }
     public class frmSCP : Form { public frmSCP(TextBox t) { } }
     public class frmN3FJPTCP : Form { }
     public class frmDXSpottingGraph2 : Form { }
-    public class frmHistoryFile : Form { }
     public class frmBandMap : Form { public frmBandMap(TextBox a, TextBox b, TextBox c, TextBox d, TextBox e, TextBox f, TextBox g, TextBox h, TextBox i, TextBox j) { } }
-    public class SolarTerminatorForm : Form { public SolarTerminatorForm(Form o) { } }
-    public class Juliet : Form { public Juliet(Form o) { } }
     public static partial class MainWorkerPending { }
     public partial class Form1
     {
