@@ -45,6 +45,7 @@ namespace ZalleDor
             {
                 mnuBandChangeActions();
             }
+            StartDXCluster();
             UpdateTitleBar();
             UpdateTotalOperatingTime();
             UpdateTimeLabels();
@@ -55,6 +56,7 @@ namespace ZalleDor
         private void CloseForm1Routine()
         {
             MainWorker.SaveSettings();
+            DXCluster.Disconnect();
         }
 
         private void fileTimer_Tick(object sender, EventArgs e)
@@ -189,6 +191,14 @@ namespace ZalleDor
             frmVoiceNavigation.Say("Logged " + qso.fldCall);
             EscReset();
             lblDialogue.Text = "Logged " + qso.fldCall + " on " + qso.fldBand + " m " + qso.fldMode + " at " + qso.fldTimeOnStr + ".";
+            if (Variables.SpotStationsOnEntry)
+            {
+                MainWorker.SpotLast(lblDialogue);
+            }
+            if (Variables.JumpToNextDXSpotOnEntry)
+            {
+                TakeNextSpot();
+            }
         }
 
         private void EscReset()

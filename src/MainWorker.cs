@@ -134,9 +134,40 @@ namespace ZalleDor
                 "Tab     Move to the next entry box\n" +
                 "F1      Send the CQ message on the keyer and repeat it\n").Show(owner);
         }
-        public static void SpotLast(Label l) { }
-        public static void ToggleSpotStationsOnEntry(Form f, Label l, ToolStripMenuItem m) { }
-        public static void ToggleJumpToNextDXSpotOnEntry(Form f, Label l, ToolStripMenuItem m) { }
+        // Spots the newest logged contact on the DX cluster.
+        public static void SpotLast(Label lblDialogue)
+        {
+            VariablesQSORecord last = QSOList.QSOlist.LastOrDefault();
+            string said;
+            if (last == null)
+            {
+                said = "There is no logged contact to spot.";
+            }
+            else if (!DXCluster.Connected)
+            {
+                said = "Not connected to a DX cluster: connect from View > Large DX Spots Form.";
+            }
+            else
+            {
+                DXCluster.Send("DX " + last.fldFrequency + " " + last.fldCall);
+                said = "Spotted " + last.fldCall + " on " + last.fldFrequency + ".";
+            }
+            lblDialogue.Text = said;
+        }
+
+        public static void ToggleSpotStationsOnEntry(Form form, Label lblDialogue, ToolStripMenuItem menuItem)
+        {
+            Variables.SpotStationsOnEntry = !Variables.SpotStationsOnEntry;
+            FormFunctions.SetMenuItemSafe(form, menuItem, Variables.SpotStationsOnEntry);
+            FormFunctions.SetTextToControl(form, lblDialogue, "Spot on entry is " + (Variables.SpotStationsOnEntry ? "on." : "off."), 0, true);
+        }
+
+        public static void ToggleJumpToNextDXSpotOnEntry(Form form, Label lblDialogue, ToolStripMenuItem menuItem)
+        {
+            Variables.JumpToNextDXSpotOnEntry = !Variables.JumpToNextDXSpotOnEntry;
+            FormFunctions.SetMenuItemSafe(form, menuItem, Variables.JumpToNextDXSpotOnEntry);
+            FormFunctions.SetTextToControl(form, lblDialogue, "Jump to next spot on entry is " + (Variables.JumpToNextDXSpotOnEntry ? "on." : "off."), 0, true);
+        }
 
         // Flips "Bearing: N" between the short and the long path, for degrees or compass letters.
         public static void LabelBearingLongPath(Label label)

@@ -23,13 +23,9 @@ namespace ZalleDor
     public class frmSuperCPSettings : Form { }
     public class frmSCP : Form { public frmSCP(TextBox t) { } }
     public class frmN3FJPTCP : Form { }
-    public class frmDXSpottingGraph2 : Form { }
-    public class frmBandMap : Form { public frmBandMap(TextBox a, TextBox b, TextBox c, TextBox d, TextBox e, TextBox f, TextBox g, TextBox h, TextBox i, TextBox j) { } }
     public static partial class MainWorkerPending { }
     public partial class Form1
     {
-        private void lvDXSpot_Click(object sender, EventArgs e) { }
-        private void ShowSeparateDXForm() { }
         private void AssignColors(bool save) { }
         private void ColorSectionsWorkedOnLoad() { }
     }
