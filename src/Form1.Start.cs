@@ -46,6 +46,7 @@ namespace ZalleDor
                 mnuBandChangeActions();
             }
             StartDXCluster();
+            StartNetworkLogging();
             UpdateTitleBar();
             UpdateTotalOperatingTime();
             UpdateTimeLabels();
@@ -57,6 +58,7 @@ namespace ZalleDor
         {
             MainWorker.SaveSettings();
             DXCluster.Disconnect();
+            NBaC.Stop();
         }
 
         private void fileTimer_Tick(object sender, EventArgs e)

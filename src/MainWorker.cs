@@ -15,7 +15,7 @@ namespace ZalleDor
         public static int DeductedPoints = 0;
         private const double EarthRadiusMiles = 3958.8;
         // The classes whose public static fields are settings (those marked [NonSerialized] are not).
-        private static readonly Type[] SettingClasses = { typeof(Variables), typeof(NetworkLogging), typeof(NetworkBandAndChat), typeof(CW), typeof(SuperCheckPartial) };
+        private static readonly Type[] SettingClasses = { typeof(Variables), typeof(NetworkLogging), typeof(NetworkBandAndChat), typeof(N3FJPAPIClient), typeof(CW), typeof(SuperCheckPartial) };
 
         private static System.Collections.Generic.IEnumerable<FieldInfo> SettingFields()
         {

@@ -3,9 +3,6 @@ using System.Windows.Forms;
 
 namespace ZalleDor
 {
-    public static class NetworkLogging { public static bool TCPNetworkLogging = false; public static bool TCPNetworkClient = false; }
-    public class NetworkBandAndChat { public static string thisClientName = Environment.MachineName; public void SendFromClientToServer(string t) { } public void SendFromServerToClients(string t) { } }
-    public static class N3FJPAPIClient { public static void AddDirect(string x) { } }
     public static class CW { [NonSerialized] public static bool RepeatOn = false; public static double RepeatDelay = 2.5; }
     public static class Winkey { public static int WKStatus = 0; }
     public static class SuperCheckPartial { public static bool SCPEnabled, showResultsOnSeperateForm; [NonSerialized] public static bool currentlyShowingForm; }
@@ -19,10 +16,8 @@ namespace ZalleDor
         public static void PositionControlOnControlVerticalOffset(Control c, Control a, int o, bool b) { }
         public static void ScaleDownFontToContrlSize(MenuStrip m) { }
     }
-    public class frmWebContestUploaderOther : Form { }
     public class frmSuperCPSettings : Form { }
     public class frmSCP : Form { public frmSCP(TextBox t) { } }
-    public class frmN3FJPTCP : Form { }
     public static partial class MainWorkerPending { }
     public partial class Form1
     {

@@ -26,6 +26,7 @@ namespace ZalleDor
         public static string ClusterAddress = "";
         public static int ClusterPort = 7300;
         public static string ClusterLoginCall = "";
+        public static string ScoreSiteAddress = "http://127.0.0.1:8088/";
         public static bool SpotStationsOnEntry = false;
         public static bool JumpToNextDXSpotOnEntry = false;
         public static Color TextBoxBackColor = SystemColors.Window;

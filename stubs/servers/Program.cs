@@ -11,7 +11,9 @@ namespace Stubs
             switch (args.Length > 0 ? args[0] : "")
             {
                 case "cluster": Cluster.Run(port); break;
-                default: Console.WriteLine("usage: Stubs.exe cluster PORT"); break;
+                case "aclog": Companion.Run(port); break;
+                case "scores": Scores.Run(port); break;
+                default: Console.WriteLine("usage: Stubs.exe cluster|aclog|scores PORT"); break;
             }
         }
     }

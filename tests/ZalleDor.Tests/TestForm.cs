@@ -17,6 +17,7 @@ namespace ZalleDor.Tests
         {
             MainWorker.userPathSettings = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "TELRELOR-DIGITAL");
             QSOList.QSOlist.Clear();
+            MainWorker.CCounter = 0;
             OtherMultiplierLists.ClearMultiplierLists();
             Variables.currentBand = "20";
             Variables.currentMode = "FT8";
