@@ -9,10 +9,8 @@ using System.Windows.Forms;
 
 namespace ZalleDor
 {
-    /// <summary>
-    /// The DX cluster client: a telnet connection whose spot lines ("DX de SPOTTER: 14074.0 K1ABC
-    /// comment 1234Z") go to DXSpotsListACLog.DXSpotslist, newest first.
-    /// </summary>
+    // The DX cluster client: a telnet connection whose spot lines ("DX de SPOTTER: 14074.0 K1ABC
+    // comment 1234Z") go to DXSpotsListACLog.DXSpotslist, newest first.
     public static class DXCluster
     {
         private static TcpClient client;

@@ -245,7 +245,7 @@ namespace ZalleDor
         private void Form1_ResizeEnd(object sender, EventArgs e)
         {
             // At a user form size of exactly 1.0 all resize options are applied; at any other
-            // scale the fourth option is left off.
+            // scale the third (font scaling) is left off.
             if (Variables.userFormSize == 1.0)
             {
                 FormResize.UserManualResizeEnd(this, true, true, true, true);

@@ -13,13 +13,12 @@ namespace ZalleDor
         {
             components = new System.ComponentModel.Container();
             SuspendLayout();
-            Font = new Font("Microsoft Sans Serif", 8.25F);
             ClientSize = new Size(1180, 770);
             StartPosition = FormStartPosition.CenterScreen;
             KeyPreview = true;
 
             // Entry boxes, in tab order: call, the two reports and the grid come first.
-            txtEntryCall = Entry("Call", "Call", ThisFormTxtEntryKeypressGeneric);
+            txtEntryCall = Entry("Call", ThisFormTxtEntryKeypressGeneric);
             txtEntryCall.CharacterCasing = CharacterCasing.Upper;
             lblEntryCall = lastCaption;
             lblEntryCall.Click += lblEntryCall_Click;
@@ -27,41 +26,41 @@ namespace ZalleDor
             txtEntryRSTR.Enter += txtEntryRSTR_Enter;
             txtEntryRSTS = Entry("RSTS", "RST Sent", txtEntryRSTS_KeyPress);
             txtEntryRSTS.Enter += txtEntryRSTS_Enter;
-            txtEntryGrid = Entry("Grid", "Grid", txtEntryGrid_KeyPress);
+            txtEntryGrid = Entry("Grid", txtEntryGrid_KeyPress);
             txtEntryGrid.TextChanged += txtEntryGrid_TextChanged;
             txtEntryNameR = Entry("NameR", "Name", txtEntryNameR_KeyPress);
-            txtEntryFrequency = Entry("Frequency", "Frequency", txtEntryFrequency_KeyPress);
-            txtEntryBand = Entry("Band", "Band", txtEntryBand_KeyPress);
+            txtEntryFrequency = Entry("Frequency", txtEntryFrequency_KeyPress);
+            txtEntryBand = Entry("Band", txtEntryBand_KeyPress);
             txtEntryBand.TextChanged += txtEntryBand_TextChanged;
-            txtEntryMode = Entry("Mode", "Mode", txtEntryMode_KeyPress);
+            txtEntryMode = Entry("Mode", txtEntryMode_KeyPress);
             txtEntryMode.CharacterCasing = CharacterCasing.Upper;
             txtEntryMode.TextChanged += txtEntryMode_TextChanged;
-            txtEntryDate = Entry("Date", "Date", ThisFormTxtEntryKeypressGeneric);
+            txtEntryDate = Entry("Date", ThisFormTxtEntryKeypressGeneric);
             txtEntryTimeOn = Entry("TimeOn", "Time On", ThisFormTxtEntryKeypressGeneric);
             txtEntryTimeOff = Entry("TimeOff", "Time Off", txtEntryTimeOff_KeyPress);
-            txtEntryPoints = Entry("Points", "Points", txtEntryPoints_KeyPress);
+            txtEntryPoints = Entry("Points", txtEntryPoints_KeyPress);
             txtEntryCountryWorked = Entry("CountryWorked", "Country", ThisFormTxtEntryKeypressGeneric);
-            txtEntryPrefix = Entry("Prefix", "Prefix", txtEntryPrefix_KeyPress);
-            txtEntryContinent = Entry("Continent", "Continent", txtEntryContinent_KeyPress);
-            txtEntryState = Entry("State", "State", txtEntryState_KeyPress);
+            txtEntryPrefix = Entry("Prefix", txtEntryPrefix_KeyPress);
+            txtEntryContinent = Entry("Continent", txtEntryContinent_KeyPress);
+            txtEntryState = Entry("State", txtEntryState_KeyPress);
             txtEntryCountyR = Entry("CountyR", "County", txtEntryCountyR_KeyPress);
             txtEntryCQZone = Entry("CQZone", "CQ Zone", txtEntryCQZone_KeyPress);
             txtEntryITUz = Entry("ITUz", "ITU Zone", txtEntryITUz_KeyPress);
             txtEntryIARUzone = Entry("IARUzone", "IARU Zone", txtEntryIARUzone_KeyPress);
-            txtEntryClass = Entry("Class", "Class", ThisFormTxtEntryKeypressGeneric);
+            txtEntryClass = Entry("Class", ThisFormTxtEntryKeypressGeneric);
             txtEntryClass.Leave += txtEntryClass_Leave;
-            txtEntryCategory = Entry("Category", "Category", txtEntryCategory_KeyPress);
-            txtEntryCheck = Entry("Check", "Check", txtEntryCheck_KeyPress);
-            txtEntryPrecedence = Entry("Precedence", "Precedence", txtEntryPrecedence_KeyPress);
+            txtEntryCategory = Entry("Category", txtEntryCategory_KeyPress);
+            txtEntryCheck = Entry("Check", txtEntryCheck_KeyPress);
+            txtEntryPrecedence = Entry("Precedence", txtEntryPrecedence_KeyPress);
             txtEntrySerialNoR = Entry("SerialNoR", "Serial No", txtEntrySerialNoR_KeyPress);
-            txtEntrySPC = Entry("SPC", "SPC", txtEntrySPC_KeyPress);
+            txtEntrySPC = Entry("SPC", txtEntrySPC_KeyPress);
             txtEntrySpcNum = Entry("SpcNum", "SPC Num", txtEntrySpcNum_KeyPress);
-            txtEntryAge = Entry("Age", "Age", txtEntryAge_KeyPress);
-            txtEntryPower = Entry("Power", "Power", txtEntryPower_KeyPress);
-            txtEntryARCI = Entry("ARCI", "ARCI", txtEntryARCI_KeyPress);
+            txtEntryAge = Entry("Age", txtEntryAge_KeyPress);
+            txtEntryPower = Entry("Power", txtEntryPower_KeyPress);
+            txtEntryARCI = Entry("ARCI", txtEntryARCI_KeyPress);
             txtEntryFists = Entry("Fists", "FISTS", txtEntryFists_KeyPress);
             txtEntry1010 = Entry("1010", "10-10", txtEntry1010_KeyPress);
-            txtEntryIOTA = Entry("IOTA", "IOTA", txtEntryIOTA_KeyPress);
+            txtEntryIOTA = Entry("IOTA", txtEntryIOTA_KeyPress);
             txtEntryLightHouse = Entry("LightHouse", "Lighthouse", txtEntryLightHouse_KeyPress);
             txtEntryQTHGroup = Entry("QTHGroup", "QTH Group", txtEntryQTHGroup_KeyPress);
             txtEntryPropMode = Entry("PropMode", "Prop Mode", txtEntryPropMode_KeyPress);
@@ -78,7 +77,7 @@ namespace ZalleDor
             txtEntryOther6 = Entry("Other6", "Other 6", txtEntryOther6_KeyPress);
             txtEntryOther7 = Entry("Other7", "Other 7", txtEntryOther7_KeyPress);
             txtEntryOther8 = Entry("Other8", "Other 8", txtEntryOther8_KeyPress);
-            txtEntryComments = Entry("Comments", "Comments", txtEntryComments_KeyPress);
+            txtEntryComments = Entry("Comments", txtEntryComments_KeyPress);
 
             lblDialogue = Add(new Label { Location = new Point(10, 195), Size = new Size(560, 60), BorderStyle = BorderStyle.FixedSingle });
             lblDialogue.Click += lblDialogue_Click;
@@ -213,6 +212,11 @@ namespace ZalleDor
         }
 
         // An entry box with its caption above it, thirteen to a row; the caption also goes in Tag.
+        private TextBox Entry(string name, KeyPressEventHandler keyPress)
+        {
+            return Entry(name, name, keyPress);
+        }
+
         private TextBox Entry(string name, string caption, KeyPressEventHandler keyPress)
         {
             Point place = new Point(10 + (entryCount % 13) * 90, 30 + (entryCount / 13) * 40);

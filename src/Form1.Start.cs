@@ -47,6 +47,7 @@ namespace ZalleDor
             }
             StartDXCluster();
             StartNetworkLogging();
+            StartLayout();
             UpdateTitleBar();
             UpdateTotalOperatingTime();
             UpdateTimeLabels();
@@ -57,6 +58,7 @@ namespace ZalleDor
         private void CloseForm1Routine()
         {
             MainWorker.SaveSettings();
+            SaveColumnFiles();
             DXCluster.Disconnect();
             NBaC.Stop();
         }
@@ -70,10 +72,6 @@ namespace ZalleDor
                 UpdateTotalOperatingTime();
             }
             lastOperatingTimeTick = now;
-        }
-
-        private void LooptimerDelay_Tick(object sender, EventArgs e)
-        {
         }
 
         // Makes a band current through the same steps as a click on its header.
@@ -215,6 +213,7 @@ namespace ZalleDor
             lblFormPoints.Text = "Points: ";
             lblPossibleDuplicates.Text = "";
             lblSmallDialogue.Text = "";
+            CW.RepeatOn = false;
             txtEntryCall.Focus();
         }
 

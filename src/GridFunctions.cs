@@ -1,9 +1,7 @@
 namespace ZalleDor
 {
-    /// <summary>
-    /// Maidenhead locators: field, square and subsquare (the first six characters; the rest is
-    /// ignored). Longitude is positive to the west.
-    /// </summary>
+    // Maidenhead locators: field, square and subsquare (the first six characters; the rest is
+    // ignored). Longitude is positive to the west.
     public static class GridFunctions
     {
         // South-west corner of the subsquare.

@@ -71,6 +71,10 @@ namespace ZalleDor
             VariablesQSORecord dupe = QSOList.QSOlist.LastOrDefault(q => q.fldCall == call && q.fldBand == Variables.currentBand);
             FormFunctions.SetTextToControl(form, lblDialogue, dupe == null ? "" : "Dupe! " + call + " was already worked on " + dupe.fldBand + " m on " + dupe.fldDateStr + " at " + dupe.fldTimeOnStr + ".", 0, true);
             string possible = string.Join(" ", QSOList.QSOlist.Select(q => q.fldCall).Where(c => c.Contains(call)).Distinct());
+            if (SuperCheckPartial.SCPEnabled && !SuperCheckPartial.showResultsOnSeperateForm)
+            {
+                possible += "   SCP: " + string.Join(" ", SuperCheckPartial.Matches(call));
+            }
             FormFunctions.SetTextToControl(form, lblPossibleDuplicates, possible, 0, true);
             string small = CountryList.Lookup(call);
             if (WatchList.SearchWatchListBool(call))
@@ -97,10 +101,8 @@ namespace ZalleDor
             }
         }
 
-        /// <summary>
-        /// Great-circle distance in statute miles. Longitudes may be either sign convention as long
-        /// as both points use the same one.
-        /// </summary>
+        // Great-circle distance in statute miles. Longitudes may be either sign convention as long
+        // as both points use the same one.
         public static double CalculateDistance(double lat1, double lon1, double lat2, double lon2)
         {
             double dLat = ToRadians(lat2 - lat1);
@@ -109,9 +111,7 @@ namespace ZalleDor
             return EarthRadiusMiles * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
         }
 
-        /// <summary>
-        /// Initial bearing from point 1 to point 2, 0 to 360 degrees; longitudes positive to the west.
-        /// </summary>
+        // Initial bearing from point 1 to point 2, 0 to 360 degrees; longitudes positive to the west.
         public static double CalculateBearing(double lat1, double lon1, double lat2, double lon2)
         {
             double dLonEast = ToRadians(lon1 - lon2);
@@ -157,16 +157,19 @@ namespace ZalleDor
 
         public static void ToggleSpotStationsOnEntry(Form form, Label lblDialogue, ToolStripMenuItem menuItem)
         {
-            Variables.SpotStationsOnEntry = !Variables.SpotStationsOnEntry;
-            FormFunctions.SetMenuItemSafe(form, menuItem, Variables.SpotStationsOnEntry);
-            FormFunctions.SetTextToControl(form, lblDialogue, "Spot on entry is " + (Variables.SpotStationsOnEntry ? "on." : "off."), 0, true);
+            Variables.SpotStationsOnEntry = Toggle(form, lblDialogue, menuItem, Variables.SpotStationsOnEntry, "Spot on entry");
         }
 
         public static void ToggleJumpToNextDXSpotOnEntry(Form form, Label lblDialogue, ToolStripMenuItem menuItem)
         {
-            Variables.JumpToNextDXSpotOnEntry = !Variables.JumpToNextDXSpotOnEntry;
-            FormFunctions.SetMenuItemSafe(form, menuItem, Variables.JumpToNextDXSpotOnEntry);
-            FormFunctions.SetTextToControl(form, lblDialogue, "Jump to next spot on entry is " + (Variables.JumpToNextDXSpotOnEntry ? "on." : "off."), 0, true);
+            Variables.JumpToNextDXSpotOnEntry = Toggle(form, lblDialogue, menuItem, Variables.JumpToNextDXSpotOnEntry, "Jump to next spot on entry");
+        }
+
+        private static bool Toggle(Form form, Label lblDialogue, ToolStripMenuItem menuItem, bool wasOn, string name)
+        {
+            FormFunctions.SetMenuItemSafe(form, menuItem, !wasOn);
+            FormFunctions.SetTextToControl(form, lblDialogue, name + " is " + (wasOn ? "off." : "on."), 0, true);
+            return !wasOn;
         }
 
         // Flips "Bearing: N" between the short and the long path, for degrees or compass letters.

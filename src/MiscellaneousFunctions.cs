@@ -19,11 +19,9 @@ namespace ZalleDor
             MessageBox.Show(Form1.ProgramName + "\r\n\r\nVersion " + Assembly.GetExecutingAssembly().GetName().Version.ToString() + "\r\n\r\nBy John Doe, FENVIDEX\r\nTelvalin Inc.", "About", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        /// <summary>
-        /// Keeps a pin on the gray-line map for lifetimeMs; a replace pin takes the place of the
-        /// previous replace pin. center, zoom and popup were options of a browser map and do
-        /// nothing on the drawn map.
-        /// </summary>
+        // Keeps a pin on the gray-line map for lifetimeMs; a replace pin takes the place of the
+        // previous replace pin. center, zoom and popup were options of a browser map and do
+        // nothing on the drawn map.
         public static void PlotLocationOnWorldMap(double latitude, double longitude, string label, bool replace, int lifetimeMs, bool center, bool zoom, bool popup, string icon, string frequency, string band, string mode)
         {
             if (replace)

@@ -7,10 +7,8 @@ using System.Threading;
 
 namespace ZalleDor
 {
-    /// <summary>
-    /// The link between networked stations: the server listens on the port, a client connects to
-    /// the server. Messages start with &lt;BOR&gt;, which is what tells one from the next.
-    /// </summary>
+    // The link between networked stations: the server listens on the port, a client connects to
+    // the server. Messages start with &lt;BOR&gt;, which is what tells one from the next.
     public class NetworkBandAndChat
     {
         public static string thisClientName = Environment.MachineName;

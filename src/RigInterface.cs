@@ -7,7 +7,7 @@ namespace ZalleDor
         // The rig's frequency as text; "" while no rig is connected.
         public static string strFrequency = "";
         private static readonly string[] PhoneModes = { "SSB", "USB", "LSB", "AM", "FM", "PH" };
-        private static readonly string[] DigitalModes = { "FT8", "FT4", "RTTY", "PSK31", "PSK63", "PSK", "JT65", "JT9", "MFSK", "OLIVIA", "DATA", "DIG", "JS8", "MSK144", "HELL", "CONTESTI", "DOMINO", "THOR", "Q65", "FST4" };
+        private static readonly string[] DigitalModes = { "FT8", "FT4", "RTTY", "PSK31", "PSK63", "PSK", "JT65", "JT9", "MFSK", "OLIVIA", "DATA", "DIG", "JS8", "Q65" };
 
         public static string PH_CWorDig(string mode)
         {

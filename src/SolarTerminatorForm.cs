@@ -6,11 +6,9 @@ using System.Windows.Forms;
 
 namespace ZalleDor
 {
-    /// <summary>
-    /// The gray-line map: an equirectangular world frame (2 pixels a degree, a 30-degree graticule,
-    /// no map art), the night side shaded from the sun's position, the station and the pins.
-    /// Longitudes here are positive to the east.
-    /// </summary>
+    // The gray-line map: an equirectangular world frame (2 pixels a degree, a 30-degree graticule,
+    // no map art), the night side shaded from the sun's position, the station and the pins.
+    // Longitudes here are positive to the east.
     public class SolarTerminatorForm : Form
     {
         public class MapPin

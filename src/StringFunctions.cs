@@ -52,10 +52,8 @@ namespace ZalleDor
             }
         }
 
-        /// <summary>
-        /// Completes the typed text to the first name (else counter) that starts with it and leaves
-        /// the completed part selected, so further typing replaces it.
-        /// </summary>
+        // Completes the typed text to the first name (else counter) that starts with it and leaves
+        // the completed part selected, so further typing replaces it.
         public static void InStringKeyPressLookup(KeyPressEventArgs e, TextBox box, List<string> names, List<string> counters)
         {
             if (char.IsControl(e.KeyChar) || e.Handled)

@@ -15,10 +15,8 @@ namespace ZalleDor
             public int Points;
         }
 
-        /// <summary>
-        /// Contacts and QSO points per band, then a "Total" row. The contest has no multipliers, so
-        /// the score is the total of the QSO points.
-        /// </summary>
+        // Contacts and QSO points per band, then a "Total" row. The contest has no multipliers, so
+        // the score is the total of the QSO points.
         public static List<BandFigure> ScoreFigures()
         {
             List<BandFigure> figures = Bands.Select(b => new BandFigure { Band = b, Contacts = QSOList.QSOlist.Count(q => q.fldBand == b), Points = QSOList.QSOlist.Where(q => q.fldBand == b).Sum(q => Points(q)) }).ToList();

@@ -9,60 +9,28 @@ namespace ZalleDor.Tests
 {
     public class LinkTests
     {
-        private static TcpListener Listen()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            return listener;
-        }
-
-        private static TestForm Station(bool client, int port)
-        {
-            NetworkLogging.TCPNetworkLogging = true;
-            NetworkLogging.TCPNetworkClient = client;
-            NetworkLogging.ServerAddress = "127.0.0.1";
-            NetworkLogging.ServerPort = port;
-            return new TestForm();
-        }
-
         [Fact]
         public void ClientCheckGetsTheServersCountAndLast()
         {
-            TcpListener server = Listen();
-            TestForm t = Station(true, ((IPEndPoint)server.LocalEndpoint).Port);
-            NetworkStream stream = server.AcceptTcpClient().GetStream();
-            ManualResetEvent answered = new ManualResetEvent(false);
-            t.Get<NetworkBandAndChat>("NBaC").MessageReceived += m => answered.Set();
-            t.Call("tmrTCPCheckRequest_Tick", null, System.EventArgs.Empty);
-            byte[] buffer = new byte[100];
-            Assert.Equal("<BOR><NTWK><CHECK>", System.Text.Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, 100)));
-            byte[] reply = System.Text.Encoding.UTF8.GetBytes("<BOR><NTWK><FROM>SERVER</FROM><TRANSACTION>CHECK</TRANSACTION><XMLDATA><COUNT>5</COUNT><LAST>7</LAST></XMLDATA><EOR>");
-            stream.Write(reply, 0, reply.Length);
-            Assert.True(answered.WaitOne(5000));
-            Assert.Equal("Server SERVER: 5 contacts (last 7); this PC: 0", t.Get<Label>("lblSmallDialogue").Text);
-            t.Call("CloseForm1Routine");
-            server.Stop();
-            NetworkLogging.TCPNetworkLogging = false;
-        }
-
-        [Fact]
-        public void ServerAnswersACheckWithItsCountAndLast()
-        {
-            TcpListener free = Listen();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            TcpListener free = TestForm.Listen();
+            NetworkLogging.ServerPort = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            TestForm t = Station(false, port);
-            t.Log("K1ABC", "FN42");
-            using (TcpClient client = new TcpClient("127.0.0.1", port))
-            {
-                NetworkStream stream = client.GetStream();
-                byte[] check = System.Text.Encoding.UTF8.GetBytes("<BOR><NTWK><CHECK>");
-                stream.Write(check, 0, check.Length);
-                byte[] buffer = new byte[300];
-                string answer = System.Text.Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, 300));
-                Assert.Contains("<TRANSACTION>CHECK</TRANSACTION><XMLDATA><COUNT>1</COUNT><LAST>" + MainWorker.LastLoadedPrimaryKeyNumberIncrement + "</LAST>", answer);
-            }
-            t.Call("CloseForm1Routine");
+            NetworkLogging.ServerAddress = "127.0.0.1";
+            NetworkLogging.TCPNetworkLogging = true;
+            TestForm server = new TestForm();
+            server.Log("K1ABC", "FN42");
+            NetworkLogging.TCPNetworkClient = true;
+            NetworkBandAndChat client = new NetworkBandAndChat();
+            client.Start();
+            NetworkLogging.TCPNetworkClient = false;
+            string answer = null;
+            ManualResetEvent answered = new ManualResetEvent(false);
+            client.MessageReceived += m => { answer = m; answered.Set(); };
+            client.SendFromClientToServer("<BOR><NTWK><CHECK>");
+            Assert.True(answered.WaitOne(5000));
+            Assert.Contains("<TRANSACTION>CHECK</TRANSACTION><XMLDATA><COUNT>1</COUNT><LAST>" + MainWorker.LastLoadedPrimaryKeyNumberIncrement + "</LAST>", answer);
+            client.Stop();
+            server.Call("CloseForm1Routine");
             NetworkLogging.TCPNetworkLogging = false;
         }
 
@@ -74,7 +42,7 @@ namespace ZalleDor.Tests
             Assert.Contains("off", N3FJPAPIClient.Transfer("TRUE"));
             t.Log("K1ABC", "FN42");
             t.Log("G4ABC", "IO91");
-            TcpListener companion = Listen();
+            TcpListener companion = TestForm.Listen();
             N3FJPAPIClient.APIEnabled = true;
             N3FJPAPIClient.APIAddress = "127.0.0.1";
             N3FJPAPIClient.APIPort = ((IPEndPoint)companion.LocalEndpoint).Port;

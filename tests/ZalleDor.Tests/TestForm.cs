@@ -13,9 +13,21 @@ namespace ZalleDor.Tests
     {
         public readonly Form1 Form;
 
-        public TestForm()
+        // Starts the program again on the same settings folder.
+        public class Reopen : TestForm
         {
-            MainWorker.userPathSettings = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "TELRELOR-DIGITAL");
+            public Reopen() : base(MainWorker.userPathSettings)
+            {
+            }
+        }
+
+        public TestForm() : this(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "TELRELOR-DIGITAL"))
+        {
+        }
+
+        private TestForm(string settingsFolder)
+        {
+            MainWorker.userPathSettings = settingsFolder;
             QSOList.QSOlist.Clear();
             MainWorker.CCounter = 0;
             OtherMultiplierLists.ClearMultiplierLists();
@@ -24,6 +36,13 @@ namespace ZalleDor.Tests
             Variables.userGrid = "FN42";
             Variables.LeapOverRSTFields = false;
             Form = new Form1();
+        }
+
+        public static System.Net.Sockets.TcpListener Listen()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            return listener;
         }
 
         public T Get<T>(string field)
