@@ -35,8 +35,9 @@ namespace ZalleDor.Tests
         public void SavedSettingIsReadAtTheNextStart()
         {
             TestForm t = new TestForm();
+            t.Form.Show();
             Variables.RSTDefaultCW = "579";
-            MainWorker.SaveSettings();
+            t.Form.Close();
             Variables.RSTDefaultCW = "599";
             new Form1();
             Assert.Equal("579", Variables.RSTDefaultCW);
