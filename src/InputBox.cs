@@ -5,7 +5,7 @@ namespace ZalleDor
     public static class InputBox
     {
         // OK hands back the text; Cancel hands back "" so the caller keeps its default.
-        public static DialogResult Display(string title, string prompt, ref string value)
+        public static void Display(string title, string prompt, ref string value)
         {
             Form form = new Form { Text = title, ClientSize = new System.Drawing.Size(380, 130), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false };
             Label label = new Label { Text = prompt, Left = 10, Top = 10, Width = 360, Height = 40 };
@@ -15,10 +15,8 @@ namespace ZalleDor
             form.Controls.AddRange(new Control[] { label, box, ok, cancel });
             form.AcceptButton = ok;
             form.CancelButton = cancel;
-            DialogResult result = form.ShowDialog();
-            value = result == DialogResult.OK ? box.Text : "";
+            value = form.ShowDialog() == DialogResult.OK ? box.Text : "";
             form.Dispose();
-            return result;
         }
     }
 }

@@ -35,9 +35,12 @@ namespace ZalleDor
                 }
             }
             List<KeyValuePair<string, int>> bins = new List<KeyValuePair<string, int>>();
-            for (DateTime hour = hours.DefaultIfEmpty().Min(); hours.Count > 0 && hour <= hours.Max(); hour = hour.AddHours(1))
+            if (hours.Count > 0)
             {
-                bins.Add(new KeyValuePair<string, int>(hour.ToString("dd HH") + "z", hours.Count(h => h == hour)));
+                for (DateTime hour = hours.Min(); hour <= hours.Max(); hour = hour.AddHours(1))
+                {
+                    bins.Add(new KeyValuePair<string, int>(hour.ToString("dd HH") + "z", hours.Count(h => h == hour)));
+                }
             }
             return bins;
         }
