@@ -48,10 +48,9 @@ namespace ZalleDor
 
                         List<string> itemData = StringFunctions.ParseCommaDelimitedData(line);
 
-                        // A line with fewer than two fields throws here. The catch then reports
-                        // it, and the list keeps only the records read before that line.
+                        // A line with one field is a call with no description.
                         WatchListRecord.Call = itemData[0];
-                        WatchListRecord.Description = itemData[1];
+                        WatchListRecord.Description = itemData.Count > 1 ? itemData[1] : "";
 
                         WatchListRecords.WatchlistRecords.Add(WatchListRecord);
                     }
