@@ -108,6 +108,14 @@ namespace ZalleDor
             return "";
         }
 
+        // Runs fill on the form's thread after each new spot, until the form closes.
+        public static void RefreshOnSpots(Form form, Action fill)
+        {
+            Action refresh = () => { if (!form.IsDisposed) FormFunctions.OnUiThread(form, fill); };
+            SpotsChanged += refresh;
+            form.FormClosed += (sender, e) => SpotsChanged -= refresh;
+        }
+
         // Fills a list (Frequency, Call, Comment) with the spots, newest first; each item's Tag is its spot.
         public static void FillSpotList(ListView list, Func<VariablesWatchListRecords, bool> which)
         {

@@ -12,13 +12,7 @@ namespace ZalleDor
 
         private void StartDXCluster()
         {
-            DXCluster.SpotsChanged += () =>
-            {
-                if (!IsDisposed)
-                {
-                    FormFunctions.OnUiThread(this, () => DXCluster.FillSpotList(lvDXSpot, s => true));
-                }
-            };
+            DXCluster.RefreshOnSpots(this, () => DXCluster.FillSpotList(lvDXSpot, s => true));
             spotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.Checked = Variables.SpotStationsOnEntry;
             jumpToNextSpotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.Checked = Variables.JumpToNextDXSpotOnEntry;
             if (Variables.ClusterAddress.Length > 0)
@@ -95,9 +89,7 @@ namespace ZalleDor
             };
             list.DoubleClick += lvDXSpot_Click;
             list.KeyPress += lvDXSpot_KeyPress;
-            Action refresh = () => { if (!form.IsDisposed) FormFunctions.OnUiThread(form, () => DXCluster.FillSpotList(list, s => true)); };
-            DXCluster.SpotsChanged += refresh;
-            form.FormClosed += (sender, e) => DXCluster.SpotsChanged -= refresh;
+            DXCluster.RefreshOnSpots(form, () => DXCluster.FillSpotList(list, s => true));
             form.Controls.AddRange(new Control[] { new Label { Text = "Cluster:", Location = new Point(10, 13), Width = 50 }, address,
                 new Label { Text = "Port:", Location = new Point(215, 13), Width = 35 }, port,
                 new Label { Text = "Login:", Location = new Point(315, 13), Width = 45 }, login, connect, status, list });

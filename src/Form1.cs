@@ -527,9 +527,8 @@ namespace ZalleDor
         }
         /// <summary>
         /// Adds the multiplier from one newly logged contact to the list of the current band, not
-        /// to the band stored on the contact. As in the rebuild, country mode needs a country and
-        /// grid mode a grid of more than three characters. A band outside the seven listed is
-        /// ignored.
+        /// to the band stored on the contact. Country mode needs a country and grid mode a grid of
+        /// more than three characters. A band outside the seven listed is ignored.
         /// </summary>
         private void UpdateMultiplierListsSingle(VariablesQSORecord qso)
         {

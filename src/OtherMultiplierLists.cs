@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ZalleDor
@@ -6,11 +7,7 @@ namespace ZalleDor
     // The worked multipliers (grids or countries) of each band.
     public static class OtherMultiplierLists
     {
-        public static Dictionary<string, List<string>> Lists = new Dictionary<string, List<string>>
-        {
-            { "160", new List<string>() }, { "80", new List<string>() }, { "40", new List<string>() }, { "20", new List<string>() },
-            { "15", new List<string>() }, { "10", new List<string>() }, { "6", new List<string>() }
-        };
+        public static Dictionary<string, List<string>> Lists = frmStatistics.Bands.ToDictionary(b => b, b => new List<string>());
 
         public static void ClearMultiplierLists()
         {

@@ -35,9 +35,7 @@ namespace ZalleDor
                 stateBox.Clear();
                 countyBox.Clear();
             };
-            Action refresh = () => { if (!IsDisposed) FormFunctions.OnUiThread(this, Fill); };
-            DXCluster.SpotsChanged += refresh;
-            FormClosed += (sender, e) => DXCluster.SpotsChanged -= refresh;
+            DXCluster.RefreshOnSpots(this, Fill);
             Activated += (sender, e) => Fill();
             Controls.Add(list);
             Fill();
