@@ -87,7 +87,7 @@ namespace ZalleDor
             lblFormBearing = Add(new Label { Text = "Bearing: ", Location = new Point(60, 262), Size = new Size(110, 20) });
             lblFormBearing.TextChanged += lblFormBearing_TextChanged;
             lblFormBearing.Click += lblFormBearing_Click;
-            lblFormMiles = Add(new Label { Text = "Kilometers: ", Location = new Point(175, 262), Size = new Size(130, 20) });
+            lblFormKilometers = Add(new Label { Text = "Kilometers: ", Location = new Point(175, 262), Size = new Size(130, 20) });
             lblFormPoints = Add(new Label { Text = "Points: ", Location = new Point(310, 262), Size = new Size(80, 20) });
             lblOperatingTime = Add(new Label { Text = "Op Time: 0:00", Location = new Point(400, 262), Size = new Size(120, 20) });
             lblOperatingTime.Click += lblOperatingTime_Click;
@@ -112,15 +112,15 @@ namespace ZalleDor
 
             lblRecentContacts = Add(new Label { Text = "Recent Contacts", Location = new Point(10, 480), Size = new Size(110, 20) });
             radioButtonLast20 = Add(new RadioButton { Text = "Last 20", Location = new Point(125, 480), Size = new Size(70, 20), Checked = true });
-            radioButtonAl = Add(new RadioButton { Text = "All", Location = new Point(200, 480), Size = new Size(50, 20) });
-            checkBox1 = Add(new CheckBox { Text = "This band", Location = new Point(255, 480), Size = new Size(90, 20) });
+            radioButtonAll = Add(new RadioButton { Text = "All", Location = new Point(200, 480), Size = new Size(50, 20) });
+            chkThisBand = Add(new CheckBox { Text = "This band", Location = new Point(255, 480), Size = new Size(90, 20) });
             btnFind = Add(new Button { Text = "Find", Location = new Point(350, 478), Size = new Size(60, 24) });
-            listView1 = Add(new ListView { Location = new Point(10, 505), Size = new Size(760, 255), View = View.Details, FullRowSelect = true, GridLines = true, AllowColumnReorder = true });
+            lvRecentContacts = Add(new ListView { Location = new Point(10, 505), Size = new Size(760, 255), View = View.Details, FullRowSelect = true, GridLines = true, AllowColumnReorder = true });
             foreach (string column in new[] { "Call", "Band", "Mode", "Date", "Time", "Grid", "Country", "Points" })
             {
-                listView1.Columns.Add(column, 90);
+                lvRecentContacts.Columns.Add(column, 90);
             }
-            label4 = Add(new Label { Text = "DX Spots", Location = new Point(780, 480), Size = new Size(80, 20) });
+            lblDXSpots = Add(new Label { Text = "DX Spots", Location = new Point(780, 480), Size = new Size(80, 20) });
             chkAnyPortionOfCall = Add(new CheckBox { Text = "Any portion of call", Location = new Point(870, 480), Size = new Size(150, 20) });
             lvDXSpot = Add(new ListView { Location = new Point(780, 505), Size = new Size(390, 255), View = View.Details, FullRowSelect = true, MultiSelect = false });
             lvDXSpot.Columns.Add("Frequency", 80);
@@ -253,13 +253,13 @@ namespace ZalleDor
         private TextBox txtEntryOther3, txtEntryOther4, txtEntryOther5, txtEntryOther6, txtEntryOther7, txtEntryOther8, txtEntryPoints, txtEntryPower;
         private TextBox txtEntryPrecedence, txtEntryPrefix, txtEntryPropMode, txtEntryQSLConfByR, txtEntryQSLConfByS, txtEntryQSLR, txtEntryQSLS, txtEntryQTHGroup;
         private TextBox txtEntryRSTR, txtEntryRSTS, txtEntrySatName, txtEntrySerialNoR, txtEntrySPC, txtEntrySpcNum, txtEntryState, txtEntryTimeOff, txtEntryTimeOn, txtEntry1010;
-        private Label lblDialogue, lblSmallDialogue, lblPossibleDuplicates, lblNew, lblFormBearing, lblFormMiles, lblFormPoints, lblRecentContacts, label4, lblEntryCall, lblOperatingTime, lblQSOsHr;
+        private Label lblDialogue, lblSmallDialogue, lblPossibleDuplicates, lblNew, lblFormBearing, lblFormKilometers, lblFormPoints, lblRecentContacts, lblDXSpots, lblEntryCall, lblOperatingTime, lblQSOsHr;
         private Label lbl160, lbl80, lbl40, lbl20, lbl15, lbl10, lbl6;
         private ListBox lstCountryWorked160, lstCountryWorked80, lstCountryWorked40, lstCountryWorked20, lstCountryWorked15, lstCountryWorked10, lstCountryWorked6;
-        private ListView listView1, lvDXSpot;
+        private ListView lvRecentContacts, lvDXSpot;
         private Button btnClear, btnOpTime, btnSpotLast, btnCountriesGrids, btnFind;
-        private RadioButton radioButtonLast20, radioButtonAl;
-        private CheckBox checkBox1, chkAnyPortionOfCall;
+        private RadioButton radioButtonLast20, radioButtonAll;
+        private CheckBox chkThisBand, chkAnyPortionOfCall;
         private System.Windows.Forms.Timer fileTimer, tmrWinkeyStatus, LooptimerDelay, tmrTCPCheckRequest;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem recordRSTToolStripMenuItem, leapOverRSTFieldToolStripMenuItem, qSOsHrRateThisPCOnlyToolStripMenuItem;

@@ -385,7 +385,7 @@ namespace ZalleDor
                     // CalculateDistance returns miles here; multiplying by 1.609344 converts to
                     // kilometres despite the variable name.
                     double MilesFromLatLong = MainWorker.CalculateDistance(TheirLatitude, TheirLongitude, MyLatitude, MyLongitude) * 1.609344;
-                    lblFormMiles.Text = @"Kilometers: " + MilesFromLatLong.ToString(@"N0");
+                    lblFormKilometers.Text = @"Kilometers: " + MilesFromLatLong.ToString(@"N0");
                     // A zero distance is forced to 1 so two stations in the same square still land
                     // in the first band and score 2 rather than 1.
                     if (MilesFromLatLong == 0) MilesFromLatLong = 1;
@@ -577,10 +577,10 @@ namespace ZalleDor
             // fit only at scale 1.0.
             menuStrip1.Top = 0;
             FormResize.PositionControlOnControlVerticalOffset(radioButtonLast20, lblRecentContacts, 0, true);
-            FormResize.PositionControlOnControlVerticalOffset(radioButtonAl, lblRecentContacts, 0, true);
-            FormResize.PositionControlOnControlVerticalOffset(checkBox1, lblRecentContacts, 0, true);
+            FormResize.PositionControlOnControlVerticalOffset(radioButtonAll, lblRecentContacts, 0, true);
+            FormResize.PositionControlOnControlVerticalOffset(chkThisBand, lblRecentContacts, 0, true);
             FormResize.PositionControlOnControlVerticalOffset(btnFind, lblRecentContacts, 2, false);
-            FormResize.PositionControlOnControlVerticalOffset(chkAnyPortionOfCall, label4, 0, true);
+            FormResize.PositionControlOnControlVerticalOffset(chkAnyPortionOfCall, lblDXSpots, 0, true);
 
             if (Variables.userFormSize == 1.0)
             {

@@ -16,8 +16,8 @@ namespace ZalleDor
             ColorSectionsWorkedOnLoad();
             ReadColumnFile("MainListColumnWidth.xml", (column, value) => column.Width = value);
             ReadColumnFile("MainListColumnOrder.xml", (column, value) => column.DisplayIndex = value);
-            listView1.ColumnWidthChanged += (sender, e) => NeedToSaveColumnWidth |= !LoadingForm1;
-            listView1.ColumnReordered += (sender, e) => NeedToSaveColumnOrder = true;
+            lvRecentContacts.ColumnWidthChanged += (sender, e) => NeedToSaveColumnWidth |= !LoadingForm1;
+            lvRecentContacts.ColumnReordered += (sender, e) => NeedToSaveColumnOrder = true;
             KeyDown += (sender, e) =>
             {
                 if (e.KeyCode == Keys.F1)
@@ -33,11 +33,11 @@ namespace ZalleDor
         {
             if (NeedToSaveColumnWidth)
             {
-                new XElement("Columns", listView1.Columns.Cast<ColumnHeader>().Select(c => new XElement("Column", c.Width))).Save(MainWorker.userPathSettings + @"\MainListColumnWidth.xml");
+                new XElement("Columns", lvRecentContacts.Columns.Cast<ColumnHeader>().Select(c => new XElement("Column", c.Width))).Save(MainWorker.userPathSettings + @"\MainListColumnWidth.xml");
             }
             if (NeedToSaveColumnOrder)
             {
-                new XElement("Columns", listView1.Columns.Cast<ColumnHeader>().Select(c => new XElement("Column", c.DisplayIndex))).Save(MainWorker.userPathSettings + @"\MainListColumnOrder.xml");
+                new XElement("Columns", lvRecentContacts.Columns.Cast<ColumnHeader>().Select(c => new XElement("Column", c.DisplayIndex))).Save(MainWorker.userPathSettings + @"\MainListColumnOrder.xml");
             }
         }
 
@@ -47,9 +47,9 @@ namespace ZalleDor
             if (ApplicationPath.FileExists(path))
             {
                 int[] values = XElement.Parse(System.IO.File.ReadAllText(path)).Elements().Select(e => (int)e).ToArray();
-                for (int i = 0; i < Math.Min(values.Length, listView1.Columns.Count); i++)
+                for (int i = 0; i < Math.Min(values.Length, lvRecentContacts.Columns.Count); i++)
                 {
-                    apply(listView1.Columns[i], values[i]);
+                    apply(lvRecentContacts.Columns[i], values[i]);
                 }
             }
         }

@@ -185,7 +185,7 @@ namespace ZalleDor
             MainWorker.CCounter = QSOList.QSOlist.Count;
             MainWorker.LastLoadedPrimaryKeyNumberIncrement = qso.PrimaryKey;
             UpdateMultiplierListsSingle(qso);
-            listView1.Items.Insert(0, new ListViewItem(new[] { qso.fldCall, qso.fldBand, qso.fldMode, qso.fldDateStr, qso.fldTimeOnStr, qso.fldGridR, qso.fldCountryWorked, qso.fldPoints }));
+            lvRecentContacts.Items.Insert(0, new ListViewItem(new[] { qso.fldCall, qso.fldBand, qso.fldMode, qso.fldDateStr, qso.fldTimeOnStr, qso.fldGridR, qso.fldCountryWorked, qso.fldPoints }));
             UpdateTimeLabels();
             TellTCPClientsAboutFileChange();
             frmVoiceNavigation.Say("Logged " + qso.fldCall);
@@ -209,7 +209,7 @@ namespace ZalleDor
             }
             lblNew.Visible = false;
             lblFormBearing.Text = "Bearing: ";
-            lblFormMiles.Text = "Kilometers: ";
+            lblFormKilometers.Text = "Kilometers: ";
             lblFormPoints.Text = "Points: ";
             lblPossibleDuplicates.Text = "";
             lblSmallDialogue.Text = "";

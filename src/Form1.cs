@@ -416,7 +416,7 @@ namespace ZalleDor
             }
         }
 
-        private void listView1_SelectedIndexChanged(object sender, EventArgs e)
+        private void lvRecentContacts_SelectedIndexChanged(object sender, EventArgs e)
         {
 
         }

@@ -51,7 +51,7 @@ namespace ZalleDor.Tests
             TestForm t = new TestForm();
             t.Type("txtEntryCall", "ThisFormTxtEntryKeypressGeneric", "K1ABC");
             t.Type("txtEntryGrid", "txtEntryGrid_KeyPress", "FN31");
-            double km = double.Parse(t.Get<Label>("lblFormMiles").Text.Replace("Kilometers: ", ""));
+            double km = double.Parse(t.Get<Label>("lblFormKilometers").Text.Replace("Kilometers: ", ""));
             double bearing = double.Parse(t.Get<Label>("lblFormBearing").Text.Replace("Bearing: ", ""));
             Assert.InRange(km, 150, 250);
             Assert.InRange(bearing, 220, 250);

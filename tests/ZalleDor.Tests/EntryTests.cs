@@ -13,7 +13,7 @@ namespace ZalleDor.Tests
             Assert.Single(QSOList.QSOlist);
             Assert.Equal("FN42", QSOList.QSOlist[0].fldGridR);
             Assert.Equal("United States", QSOList.QSOlist[0].fldCountryWorked);
-            Assert.Equal("K1ABC", t.Get<ListView>("listView1").Items[0].Text);
+            Assert.Equal("K1ABC", t.Get<ListView>("lvRecentContacts").Items[0].Text);
             Assert.Equal("", t.Get<TextBox>("txtEntryCall").Text);
             Assert.Equal("QSOs/hr: 1", t.Get<Label>("lblQSOsHr").Text);
         }

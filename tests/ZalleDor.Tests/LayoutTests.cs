@@ -12,7 +12,7 @@ namespace ZalleDor.Tests
         public void ResizeEndScalesTheControls()
         {
             TestForm t = new TestForm();
-            ListView recent = t.Get<ListView>("listView1");
+            ListView recent = t.Get<ListView>("lvRecentContacts");
             Rectangle before = recent.Bounds;
             t.Call("Form1_ResizeBegin", null, EventArgs.Empty);
             t.Form.ClientSize = new Size(t.Form.ClientSize.Width * 3 / 2, t.Form.ClientSize.Height * 2);
@@ -38,12 +38,12 @@ namespace ZalleDor.Tests
         public void ChangedColumnWidthIsKeptButNotOneChangedByAResize()
         {
             TestForm t = new TestForm();
-            t.Get<ListView>("listView1").Columns[0].Width = 150;
+            t.Get<ListView>("lvRecentContacts").Columns[0].Width = 150;
             t.Call("CloseForm1Routine");
-            Assert.Equal(150, new TestForm.Reopen().Get<ListView>("listView1").Columns[0].Width);
+            Assert.Equal(150, new TestForm.Reopen().Get<ListView>("lvRecentContacts").Columns[0].Width);
             File.Delete(MainWorker.userPathSettings + @"\MainListColumnWidth.xml");
             TestForm resized = new TestForm.Reopen();
-            resized.Get<ListView>("listView1").Columns[0].Width = 120;
+            resized.Get<ListView>("lvRecentContacts").Columns[0].Width = 120;
             resized.Call("Form1_ResizeEnd", null, EventArgs.Empty);
             resized.Call("CloseForm1Routine");
             Assert.False(File.Exists(MainWorker.userPathSettings + @"\MainListColumnWidth.xml"));
