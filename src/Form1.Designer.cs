@@ -187,7 +187,7 @@ namespace ZalleDor
 
             ToolStripMenuItem help = AddMenuItem(menuStrip1.Items, "Help", null);
             AddMenuItem(help.DropDownItems, "About", aboutToolStripMenuItem_Click);
-            AddMenuItem(help.DropDownItems, "View Online Help", veiwOnlineHelpToolStripMenuItem_Click);
+            AddMenuItem(help.DropDownItems, "View Online Help", viewOnlineHelpToolStripMenuItem_Click);
             AddMenuItem(help.DropDownItems, "Pre-Contest Checklist", preContestChecklistToolStripMenuItem_Click);
             AddMenuItem(help.DropDownItems, "Shortcut List", shortcutListToolStripMenuItem_Click);
             AddMenuItem(help.DropDownItems, "Register", registerToolStripMenuItem_Click);

@@ -584,7 +584,7 @@ namespace ZalleDor
 
             if (Variables.userFormSize == 1.0)
             {
-                FormResize.ScaleDownFontToContrlSize(menuStrip1);
+                FormResize.ScaleDownFontToControlSize(menuStrip1);
             }
         }
 

@@ -462,7 +462,7 @@ namespace ZalleDor
                 "After experimenting, to clear your test data and start a new contest, click File > New.\r\n\r\n" +
                 "If you would like to proceed to the online help page now for lots more details, please click Yes.";
 
-        private void veiwOnlineHelpToolStripMenuItem_Click(object sender, EventArgs e)
+        private void viewOnlineHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show(OnlineHelpText, "Proceed To Online Help?  Much of what you need to know is right here!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {

@@ -77,7 +77,7 @@ namespace ZalleDor
             control.Top = anchor.Top + offset + (center ? (anchor.Height - control.Height) / 2 : 0);
         }
 
-        public static void ScaleDownFontToContrlSize(MenuStrip menuStrip)
+        public static void ScaleDownFontToControlSize(MenuStrip menuStrip)
         {
             menuStrip.PerformLayout();
             while (menuStrip.Items.Cast<ToolStripItem>().Sum(i => i.Width) > menuStrip.Width && menuStrip.Font.Size > 6)
