@@ -382,19 +382,18 @@ namespace ZalleDor
                     double MyLongitude = GridFunctions.ConvertGridToLongitude(Variables.userGrid + @"ll");
 
                     lblFormBearing.Text = "Bearing: " + MainWorker.CalculateBearing(MyLatitude, MyLongitude, TheirLatitude, TheirLongitude).ToString(@"N0");
-                    // CalculateDistance returns miles here; multiplying by 1.609344 converts to
-                    // kilometres despite the variable name.
-                    double MilesFromLatLong = MainWorker.CalculateDistance(TheirLatitude, TheirLongitude, MyLatitude, MyLongitude) * 1.609344;
-                    lblFormKilometers.Text = @"Kilometers: " + MilesFromLatLong.ToString(@"N0");
+                    // CalculateDistance returns miles; multiplying by 1.609344 converts to kilometres.
+                    double KilometersFromLatLong = MainWorker.CalculateDistance(TheirLatitude, TheirLongitude, MyLatitude, MyLongitude) * 1.609344;
+                    lblFormKilometers.Text = @"Kilometers: " + KilometersFromLatLong.ToString(@"N0");
                     // A zero distance is forced to 1 so two stations in the same square still land
                     // in the first band and score 2 rather than 1.
-                    if (MilesFromLatLong == 0) MilesFromLatLong = 1;
+                    if (KilometersFromLatLong == 0) KilometersFromLatLong = 1;
                     // Points are 1 plus the number of started 500 km bands, for example 1 km gives
                     // 2, 500 km gives 2, 501 km gives 3 and 1200 km gives 4.
-                    int temp = 1 + (int)Math.Ceiling(MilesFromLatLong / 500.0);
+                    int points = 1 + (int)Math.Ceiling(KilometersFromLatLong / 500.0);
 
-                    lblFormPoints.Text = @"Points: " + temp.ToString();
-                    txtEntryPoints.Text = temp.ToString();
+                    lblFormPoints.Text = @"Points: " + points.ToString();
+                    txtEntryPoints.Text = points.ToString();
 
                     //Use Latitude & Longitude, and a negated version of Longitude, to plot the location
                     if (txtEntryCall.TextLength > 0)

@@ -67,10 +67,10 @@ namespace ZalleDor
         public static string SearchWatchList(string Callsign)
         {
             VariablesWatchListRecords result = WatchListRecords.WatchlistRecords.Find(
-             delegate (VariablesWatchListRecords bk)
+             delegate (VariablesWatchListRecords record)
              {
                  // This is an exact, case-sensitive comparison with no trimming.
-                 return bk.Call == Callsign;
+                 return record.Call == Callsign;
              }
          );
 
@@ -88,9 +88,9 @@ namespace ZalleDor
             try 
             { 
             VariablesWatchListRecords result = WatchListRecords.WatchlistRecords.Find(
-             delegate (VariablesWatchListRecords bk)
+             delegate (VariablesWatchListRecords record)
              {
-                 return bk.Call == Callsign;
+                 return record.Call == Callsign;
              }
          );
 
