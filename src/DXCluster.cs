@@ -98,7 +98,7 @@ namespace ZalleDor
         public static string BandFromKHz(double kHz)
         {
             double[,] edges = { { 1800, 2000 }, { 3500, 4000 }, { 7000, 7300 }, { 14000, 14350 }, { 21000, 21450 }, { 28000, 29700 }, { 50000, 54000 } };
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < edges.GetLength(0); i++)
             {
                 if (kHz >= edges[i, 0] && kHz <= edges[i, 1])
                 {

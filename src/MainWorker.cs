@@ -184,7 +184,7 @@ namespace ZalleDor
             }
             else if (point >= 0)
             {
-                label.Text = "Bearing: " + MiscellaneousFunctions.CompassPoints[(point + 8) % 16];
+                label.Text = "Bearing: " + MiscellaneousFunctions.CompassPoints[(point + 8) % MiscellaneousFunctions.CompassPoints.Length];
             }
         }
     }

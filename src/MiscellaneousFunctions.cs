@@ -11,7 +11,7 @@ namespace ZalleDor
         public static string ConvertBearingToLetters(double degrees)
         {
             degrees = (degrees % 360 + 360) % 360;
-            return CompassPoints[(int)Math.Floor(degrees / 22.5 + 0.5) % 16];
+            return CompassPoints[(int)Math.Floor(degrees / 22.5 + 0.5) % CompassPoints.Length];
         }
 
         public static void DisplayHelpAbout()
