@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ZalleDor.Tests
 {
-    public class BuildTests
+    public class StartTests
     {
         [Fact]
         public void MainWindowIsComplete()
